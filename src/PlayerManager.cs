@@ -106,8 +106,6 @@ public class PlayerManager : MonoBehaviour
 		BloodScreenManager.Instance.ClearScreen();
 		EnemyManager.Instance.ClearEnemies();
 		GameCameraManager.Instance.SetAimMode(false);
-
-		TotalTimeInLevel = 0;
 	}
 
 	public void PlayerEnterLevel() {

@@ -334,11 +334,8 @@ public class ScreenManager : MonoBehaviour
 
         yield return new WaitForEndOfFrame(); // Wait before opening the next screen
 
-        // On boss levels this coroutine opens no screen.
-        if (!GamemodeManager.Instance.IsBossLevel)
-        {
-            SetScreen(Screens.Pregame);
-        }
+        // Every level, boss or not, opens its briefing here.
+        SetScreen(Screens.Pregame);
     }
 
 
