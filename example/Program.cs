@@ -28,7 +28,6 @@ public static class Program
 
 	public static void Start()
 	{
-		Engine.Reset();
 		Scene.Build();
 		Engine.LoadScene();
 		Engine.RunFrame();

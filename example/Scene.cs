@@ -240,6 +240,7 @@ public static class Scene
 			Add<Rigidbody>(Make(part, ragdoll.transform));
 		AudioClip shot = Clip("EnemyShot");
 		GameObject soldier = Soldier(prefabs, "Soldier", ragdoll, shot, false);
+		soldier.GetComponent<EnemyHandler>().AttackRange = 30f;
 		GameObject beachSoldier = Soldier(prefabs, "BeachSoldier", ragdoll, shot, true);
 		GameObject zombie = Enemy(prefabs, "Zombie", ragdoll, Clip("ZombieBite"));
 		EnemyHandler zombieHandler = zombie.GetComponent<EnemyHandler>();
@@ -321,6 +322,8 @@ public static class Scene
 			Marker(level, "PlayerSpawn", Vector3.zero, true);
 			for (int e = 0; e < 3 + l / 10; e++)
 				Marker(level, "Enemy" + (e + 1), new Vector3(-12 + 8 * e, 0, 50));
+			// From level 2 on, one soldier waits in the trench close to the bunker.
+			if (l > 0) Marker(level, "Trench", new Vector3(2, 0, 18));
 		}
 		Transform zombieMap = Make("ZombieMap", zone1.transform).transform;
 		levels.ZombieLevels.Add(zombieMap);

@@ -11,7 +11,7 @@ public class GunManager : MonoBehaviour
 	public GameObject BulletHolePrefab;
 	public GameObject BloodSprayPrefab;
 	public int PoolSize = 10;
-	public float BulletSpeed = 1000f;
+	public float BulletSpeed = 2000f;
 	public float BulletDamage = 50f;
 	public AudioClip FireSFX;
 	public Camera MainCamera;

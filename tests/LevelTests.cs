@@ -1,0 +1,209 @@
+using UnityEngine;
+using System.Linq;
+using Xunit;
+
+public class LevelTests : GameTest
+{
+	static EnemyHandler[] Living()
+	{
+		return Object.FindObjectsOfType<EnemyHandler>().Where(e => e.CurrentState != EnemyHandler.AIState.Dead).ToArray();
+	}
+
+	static string Shoot(Vector3 target)
+	{
+		return Run(string.Format(System.Globalization.CultureInfo.InvariantCulture, "look {0} {1} {2}", target.x, target.y, target.z), "click Fire", "wait 0.1");
+	}
+
+	static string KillAll()
+	{
+		string screen = null;
+		foreach (EnemyHandler e in Living()) screen = Shoot(e.transform.position + Vector3.up * 1.8f);
+		return screen;
+	}
+
+	static GamemodeManager Game { get { return GamemodeManager.Instance; } }
+
+	[Fact]
+	public void TheGameOpensOnTheMainMenuWithItsBanner()
+	{
+		string screen = Load();
+		Assert.StartsWith("Screens: MainMenu  [banner]", screen);
+		Assert.Contains("Buttons: Play Shop Options MoreGames", screen);
+		Assert.Contains("Analytics screen: Main Menu", Log.ToString());
+	}
+
+	[Fact]
+	public void ModeSelectionOpensFromTheMenuAndGoesBack()
+	{
+		Load();
+		Assert.Contains("Buttons: Soldier Zombie Beach Back", Run("click Play"));
+		Assert.StartsWith("Screens: MainMenu", Run("click Back"));
+	}
+
+	[Fact]
+	public void SoldierLevelSelectionShowsTheUnlockedLevelsOnly()
+	{
+		Load();
+		Assert.StartsWith("Screens: Loading", Run("click Play", "click Soldier"));
+		Engine.Reset();
+		Load(("LevelsUnlocked", 2));
+		string screen = Run("click Play", "click Soldier");
+		Assert.Contains("Buttons: Level1 Level2 Level3 Back", screen);
+	}
+
+	[Fact]
+	public void ALevelStartsThroughLoadingAndTheBriefing()
+	{
+		Load();
+		Run("click Play", "click Soldier");
+		string brief = Run("wait 1");
+		Assert.StartsWith("Screens: Pregame", brief);
+		Assert.Equal(GameCameraManager.Instance.CutscenePoint.position, PlayerManager.Instance.MainCamera.transform.position);
+		Assert.Equal("MissionStartDrum", SetSFX.Instance.SelfSource.clip.name);
+
+		string screen = Run("click Start");
+		Assert.Contains("Health: 100%\n  Targets: 0 / 3\n  Level 1 - Time: 02:00", screen);
+		Assert.Equal(new Vector3(0, 1.5f, 0), PlayerManager.Instance.transform.position);
+		Assert.Equal(new[] { -12f, -4f, 4f }, Living().Select(e => e.transform.position.x));
+		Assert.True(Living().All(e => e.transform.position.z == 50f));
+	}
+
+	[Fact]
+	public void ShotsScoreDamageAndMarkTheirHits()
+	{
+		Load();
+		Enter("Soldier");
+		EnemyHandler[] enemies = Living();
+		string screen = Shoot(enemies[0].transform.position + new Vector3(0, 1.8f, 0));
+		Assert.Contains("Targets: 1 / 3", screen);
+		Assert.Equal(100, PlayerManager.Instance.CurLevelScore);
+		Assert.Equal(150, Game.CurrentMoney);
+		Assert.True(enemies.Skip(1).All(e => e.CurrentState == EnemyHandler.AIState.Alerted));
+		Assert.Single(enemies[0].GetComponentsInChildren<Renderer>(true), r => r.name == "BloodSpray(Clone)" && r.gameObject.activeSelf);
+
+		Shoot(enemies[1].transform.position + new Vector3(0, 0.8f, 0));
+		Assert.Equal(50f, enemies[1].Health);
+		Assert.Equal(150, PlayerManager.Instance.CurLevelScore);
+
+		Shoot(new Vector3(0, 0, 20));
+		Transform hole = Object.FindObjectsOfType<Renderer>().Single(r => r.name == "BulletHole(Clone)").transform;
+		Assert.Equal("Ground", hole.parent.name);
+		Assert.Equal(0f, hole.position.y, 1);
+	}
+
+	[Fact]
+	public void TheLastTargetDownCompletesAndUnlocksTheNextLevel()
+	{
+		Load();
+		Enter("Soldier");
+		Assert.StartsWith("Screens: Ingame", KillAll());
+		Assert.StartsWith("Screens: LevelComplete", Run("wait 2"));
+		Assert.Equal(1, PlayerPrefs.GetInt("LevelsUnlocked"));
+		Assert.Contains("Buttons: Level1 Level2 Back", Run("click MainMenu", "click Play", "click Soldier"));
+	}
+
+	[Fact]
+	public void TheRatePromptShowsOnceFromTheFifthLevel()
+	{
+		Load(("LevelsUnlocked", 4));
+		Enter("Soldier", "Level5");
+		KillAll();
+		Assert.StartsWith("Screens: LevelComplete, AskRate", Run("wait 2"));
+		Assert.Equal(1, PlayerPrefs.GetInt("HasBeenAskedRate"));
+		Run("click RateClose", "click NextLevel", "wait 1", "click Start");
+		KillAll();
+		Assert.StartsWith("Screens: LevelComplete  [banner]", Run("wait 2"));
+	}
+
+	[Fact]
+	public void NextLevelPaysForTheLevelAndRetryReplaysIt()
+	{
+		Load();
+		Enter("Soldier");
+		Run("wait 30");
+		KillAll();
+		Run("wait 2");
+		int before = Game.CurrentMoney;
+		Run("click NextLevel");
+		Assert.Equal(before + 400, Game.CurrentMoney);
+		Assert.Equal(Game.CurrentMoney, PlayerPrefs.GetInt("Money"));
+		Assert.Contains("Level 2 - Time: 02:00", Run("wait 1", "click Start"));
+
+		Run("wait 8");
+		Assert.StartsWith("Screens: Pregame", Run("click Retry", "wait 1"));
+		Assert.Contains("Level 2 - Time: 02:00", Run("click Start"));
+	}
+
+	[Fact]
+	public void LevelMoneyPaysTheHealthAndTimeBonusesOnlyWhenEarned()
+	{
+		Load();
+		Enter("Soldier");
+		KillAll();
+		Run("wait 2");
+		int before = Game.CurrentMoney;
+		PlayerManager.Instance.LevelMoney();
+		Assert.Equal(before + 300, Game.CurrentMoney);
+
+		PlayerManager.Instance.PlayerTakeDamage(0.06f);
+		before = Game.CurrentMoney;
+		PlayerManager.Instance.LevelMoney();
+		Assert.Equal(before + 200, Game.CurrentMoney);
+	}
+
+	[Fact]
+	public void ASoldierLevelFailsWhenItsTimeRunsOut()
+	{
+		Load();
+		Enter("Soldier");
+		Assert.Contains("Level 1 - Time: 00:01", Run("wait 119"));
+		string screen = Run("wait 1.1");
+		Assert.StartsWith("Screens: LevelFailed", screen);
+		Assert.Contains("You ran out of time!", screen);
+	}
+
+	[Fact]
+	public void AlertedSoldiersWalkInAndShootThePlayerDead()
+	{
+		Load();
+		Enter("Soldier");
+		Shoot(new Vector3(0, 0, 45));
+		Assert.Contains("Health: 70%", Run("wait 10"));
+		Assert.True(Living().All(e => e.transform.position.z < 30.1f));
+		Assert.Equal(Color.yellow, PlayerManager.Instance.HealthColor.color);
+		Assert.Equal(PlayerManager.Instance.PlayerHealth, PlayerManager.Instance.HealthProgress.value);
+		Assert.True(BloodScreenManager.Instance.BloodScreen.alpha > 0f);
+		Assert.Equal("PlayerDamaged", PlayerManager.Instance.SelfAudioSource.clip.name);
+
+		Run("wait 3");
+		Assert.Equal(Color.red, PlayerManager.Instance.HealthColor.color);
+		string screen = Run("wait 8");
+		Assert.StartsWith("Screens: LevelFailed", screen);
+		Assert.Contains("You died!", screen);
+	}
+
+	[Fact]
+	public void ASoldierAtTheBunkerRunsTheWarningBarUntilKilled()
+	{
+		Load(("LevelsUnlocked", 1));
+		Enter("Soldier", "Level2");
+		GameObject bar = WarningBarManager.Instance.WarningBarContainer;
+		Assert.True(bar.activeSelf);
+		Run("wait 2.6");
+		Assert.Equal("Beep", SetSFX.Instance.SelfSource.clip.name);
+		float pitch = SetSFX.Instance.SelfSource.pitch;
+		Run("wait 1");
+		Assert.True(SetSFX.Instance.SelfSource.pitch > pitch);
+		Assert.Contains("Time until failure: 3", Program.Screen());
+
+		EnemyHandler trench = Living().Single(e => e.transform.position.z < 20f);
+		Shoot(trench.transform.position + Vector3.up * 1.8f);
+		Assert.False(bar.activeSelf);
+
+		Run("click Pause", "click MainMenu");
+		Enter("Soldier", "Level2");
+		string screen = Run("wait 7.1");
+		Assert.StartsWith("Screens: LevelFailed", screen);
+		Assert.Contains("Soldiers invaded the bunker!", screen);
+	}
+}
