@@ -68,6 +68,7 @@ public static class Scene
 	{
 		GameObject go = Make(name, holder);
 		EnemyHandler e = Add<EnemyHandler>(go);
+		e.AttackRange = 30f;
 		e.RagdollPrefab = ragdoll;
 		e.AttackSFX = attack;
 		Box(Make("Body", go.transform, new Vector3(0, 0.8f, 0)), Vector3.zero, new Vector3(0.6f, 1.6f, 0.4f), EnemyLayer);
@@ -240,7 +241,6 @@ public static class Scene
 			Add<Rigidbody>(Make(part, ragdoll.transform));
 		AudioClip shot = Clip("EnemyShot");
 		GameObject soldier = Soldier(prefabs, "Soldier", ragdoll, shot, false);
-		soldier.GetComponent<EnemyHandler>().AttackRange = 30f;
 		GameObject beachSoldier = Soldier(prefabs, "BeachSoldier", ragdoll, shot, true);
 		GameObject zombie = Enemy(prefabs, "Zombie", ragdoll, Clip("ZombieBite"));
 		EnemyHandler zombieHandler = zombie.GetComponent<EnemyHandler>();
