@@ -100,6 +100,12 @@ public class LevelTests : GameTest
 		Assert.StartsWith("Screens: LevelComplete", Run("wait 2"));
 		Assert.Equal(1, PlayerPrefs.GetInt("LevelsUnlocked"));
 		Assert.Contains("Buttons: Level1 Level2 Back", Run("click MainMenu", "click Play", "click Soldier"));
+
+		// Replaying an older level unlocks nothing more.
+		Run("click Level1", "wait 1", "click Start");
+		KillAll();
+		Run("wait 2");
+		Assert.Equal(1, PlayerPrefs.GetInt("LevelsUnlocked"));
 	}
 
 	[Fact]
@@ -152,14 +158,20 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void ASoldierLevelFailsWhenItsTimeRunsOut()
+	public void ALevelFailsWhenItsTimeRunsOut()
 	{
-		Load();
+		Load(("BeachLevelsUnlocked", 5));
 		Enter("Soldier");
 		Assert.Contains("Level 1 - Time: 00:01", Run("wait 119"));
 		string screen = Run("wait 1.1");
 		Assert.StartsWith("Screens: LevelFailed", screen);
 		Assert.Contains("You ran out of time!", screen);
+
+		// Beach: 180 + 200 x level / 25 seconds, 220 on level index 5.
+		Run("click MainMenu");
+		Assert.Contains("Level 6 - Time: 03:40", Enter("Beach", "Level6"));
+		Assert.Contains("Level 6 - Time: 00:01", Run("wait 219"));
+		Assert.Contains("You ran out of time!", Run("wait 1.1"));
 	}
 
 	[Fact]
