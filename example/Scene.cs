@@ -116,7 +116,7 @@ public static class Scene
 		IAS_Manager ias = Add<IAS_Manager>(managers);
 		Add<GoogleAnalytics>(managers);
 		Add<UpdateIAd>(managers).Manager = ias;
-		gamemode.BossLevels = new List<int> { 4 };
+		gamemode.BossLevels = new List<int> { 1 };
 
 		GameObject sfx = Make("SFX");
 		SetSFX setSfx = Add<SetSFX>(sfx);

@@ -100,14 +100,14 @@ public class ModeTests : GameTest
 	[Fact]
 	public void BeachBossLevelOpensTheBriefingAndUsesFixedSlotsAndItsTimeLimit()
 	{
-		Load(("BeachLevelsUnlocked", 3));
-		Enter("Beach", "Level4");
+		Load();
+		Enter("Beach", "Level1");
 		Fight(() => Alive().Length == 0);
 		// After a completed level the interstitial wait leads to the boss level's briefing.
 		Assert.Contains("Screens: Pregame", Run("wait 2.1", "click NextLevel", "wait 1"));
-		Assert.Contains("Level 5 - Time: 03:32", Run("click Start"));
+		Assert.Contains("Level 2 - Time: 03:08", Run("click Start"));
 		// Back in without an interstitial wanted: only the boss level stops at the briefing.
-		Assert.Contains("Screens: Pregame", Run("click Pause", "click MainMenu", "click Play", "click Beach", "click Level5"));
+		Assert.Contains("Screens: Pregame", Run("click Pause", "click MainMenu", "click Play", "click Beach", "click Level2"));
 		Run("click Start");
 		Run("wait 40");
 		Assert.Equal(new[] { 0f, 20f }, P.ActiveShips.Select(ship => ship.transform.position.x));
