@@ -1,5 +1,7 @@
 using UnityEngine;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 [CollectionDefinition("Engine", DisableParallelization = true)]
@@ -35,6 +37,25 @@ public abstract class GameTest : System.IDisposable
 	{
 		string screen = null;
 		foreach (string c in commands) screen = Program.Run(c);
+		return screen;
+	}
+
+	protected static EnemyHandler[] Alive()
+	{
+		return Object.FindObjectsOfType<EnemyHandler>().Where(e => e.CurrentState != EnemyHandler.AIState.Dead).ToArray();
+	}
+
+	protected static string Shoot(Vector3 target)
+	{
+		return Run(string.Format(CultureInfo.InvariantCulture, "look {0} {1} {2}", target.x, target.y, target.z), "click Fire", "wait 0.1");
+	}
+
+	/// <summary>Aims at the head of the first living enemy and fires, a tenth of a second a shot, until done.</summary>
+	protected static string Fight(System.Func<bool> done)
+	{
+		string screen = null;
+		for (int i = 0; i < 300 && !done(); i++)
+			screen = Alive().Length > 0 ? Shoot(Alive()[0].transform.position + Vector3.up * 1.8f) : Run("wait 0.1");
 		return screen;
 	}
 

@@ -4,23 +4,6 @@ using Xunit;
 
 public class LevelTests : GameTest
 {
-	static EnemyHandler[] Living()
-	{
-		return Object.FindObjectsOfType<EnemyHandler>().Where(e => e.CurrentState != EnemyHandler.AIState.Dead).ToArray();
-	}
-
-	static string Shoot(Vector3 target)
-	{
-		return Run(string.Format(System.Globalization.CultureInfo.InvariantCulture, "look {0} {1} {2}", target.x, target.y, target.z), "click Fire", "wait 0.1");
-	}
-
-	static string KillAll()
-	{
-		string screen = null;
-		foreach (EnemyHandler e in Living()) screen = Shoot(e.transform.position + Vector3.up * 1.8f);
-		return screen;
-	}
-
 	static GamemodeManager Game { get { return GamemodeManager.Instance; } }
 
 	[Fact]
@@ -64,8 +47,8 @@ public class LevelTests : GameTest
 		string screen = Run("click Start");
 		Assert.Contains("Health: 100%\n  Targets: 0 / 3\n  Level 1 - Time: 02:00", screen);
 		Assert.Equal(new Vector3(0, 1.5f, 0), PlayerManager.Instance.transform.position);
-		Assert.Equal(new[] { -12f, -4f, 4f }, Living().Select(e => e.transform.position.x));
-		Assert.True(Living().All(e => e.transform.position.z == 50f));
+		Assert.Equal(new[] { -12f, -4f, 4f }, Alive().Select(e => e.transform.position.x));
+		Assert.True(Alive().All(e => e.transform.position.z == 50f));
 	}
 
 	[Fact]
@@ -73,7 +56,7 @@ public class LevelTests : GameTest
 	{
 		Load();
 		Enter("Soldier");
-		EnemyHandler[] enemies = Living();
+		EnemyHandler[] enemies = Alive();
 		string screen = Shoot(enemies[0].transform.position + new Vector3(0, 1.8f, 0));
 		Assert.Contains("Targets: 1 / 3", screen);
 		Assert.Equal(100, PlayerManager.Instance.CurLevelScore);
@@ -96,14 +79,14 @@ public class LevelTests : GameTest
 	{
 		Load();
 		Enter("Soldier");
-		Assert.StartsWith("Screens: Ingame", KillAll());
+		Assert.StartsWith("Screens: Ingame", Fight(() => Alive().Length == 0));
 		Assert.StartsWith("Screens: LevelComplete", Run("wait 2"));
 		Assert.Equal(1, PlayerPrefs.GetInt("LevelsUnlocked"));
 		Assert.Contains("Buttons: Level1 Level2 Back", Run("click MainMenu", "click Play", "click Soldier"));
 
 		// Replaying an older level unlocks nothing more.
 		Run("click Level1", "wait 1", "click Start");
-		KillAll();
+		Fight(() => Alive().Length == 0);
 		Run("wait 2");
 		Assert.Equal(1, PlayerPrefs.GetInt("LevelsUnlocked"));
 	}
@@ -113,11 +96,11 @@ public class LevelTests : GameTest
 	{
 		Load(("LevelsUnlocked", 4));
 		Enter("Soldier", "Level5");
-		KillAll();
+		Fight(() => Alive().Length == 0);
 		Assert.StartsWith("Screens: LevelComplete, AskRate", Run("wait 2"));
 		Assert.Equal(1, PlayerPrefs.GetInt("HasBeenAskedRate"));
 		Run("click RateClose", "click NextLevel", "wait 1", "click Start");
-		KillAll();
+		Fight(() => Alive().Length == 0);
 		Assert.StartsWith("Screens: LevelComplete  [banner]", Run("wait 2"));
 	}
 
@@ -127,7 +110,7 @@ public class LevelTests : GameTest
 		Load();
 		Enter("Soldier");
 		Run("wait 30");
-		KillAll();
+		Fight(() => Alive().Length == 0);
 		Run("wait 2");
 		int before = Game.CurrentMoney;
 		Run("click NextLevel");
@@ -145,7 +128,7 @@ public class LevelTests : GameTest
 	{
 		Load();
 		Enter("Soldier");
-		KillAll();
+		Fight(() => Alive().Length == 0);
 		Run("wait 2");
 		int before = Game.CurrentMoney;
 		PlayerManager.Instance.LevelMoney();
@@ -181,7 +164,7 @@ public class LevelTests : GameTest
 		Enter("Soldier");
 		Shoot(new Vector3(0, 0, 45));
 		Assert.Contains("Health: 70%", Run("wait 10"));
-		Assert.True(Living().All(e => e.transform.position.z < 30.1f));
+		Assert.True(Alive().All(e => e.transform.position.z < 30.1f));
 		Assert.Equal(Color.yellow, PlayerManager.Instance.HealthColor.color);
 		Assert.Equal(PlayerManager.Instance.PlayerHealth, PlayerManager.Instance.HealthProgress.value);
 		Assert.True(BloodScreenManager.Instance.BloodScreen.alpha > 0f);
@@ -208,7 +191,7 @@ public class LevelTests : GameTest
 		Assert.True(SetSFX.Instance.SelfSource.pitch > pitch);
 		Assert.Contains("Time until failure: 3", Program.Screen());
 
-		EnemyHandler trench = Living().Single(e => e.transform.position.z < 20f);
+		EnemyHandler trench = Alive().Single(e => e.transform.position.z < 20f);
 		Shoot(trench.transform.position + Vector3.up * 1.8f);
 		Assert.False(bar.activeSelf);
 

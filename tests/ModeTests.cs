@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Globalization;
 using System.Linq;
 using Xunit;
 
@@ -7,26 +6,6 @@ using Xunit;
 public class ModeTests : GameTest
 {
 	static PlayerManager P { get { return PlayerManager.Instance; } }
-
-	static EnemyHandler[] Alive()
-	{
-		return Object.FindObjectsOfType<EnemyHandler>().Where(e => e.CurrentState != EnemyHandler.AIState.Dead).ToArray();
-	}
-
-	/// <summary>Aims at the head of the first living enemy and fires, a tenth of a second a shot, until done.</summary>
-	static void Fight(System.Func<bool> done)
-	{
-		for (int i = 0; i < 300 && !done(); i++)
-		{
-			EnemyHandler e = Alive().FirstOrDefault();
-			if (e != null)
-			{
-				Vector3 p = e.transform.position;
-				Run(string.Format(CultureInfo.InvariantCulture, "look {0} {1} {2}", p.x, p.y + 1.8f, p.z), "click Fire");
-			}
-			Run("wait 0.1");
-		}
-	}
 
 	[Fact]
 	public void ZombieWaveEndsWithACountdownAndDeathOpensTheEndScreen()
