@@ -116,18 +116,18 @@ public class ModeTests : GameTest
 	[Fact]
 	public void ShopSellsARifleForItsPriceAndSelectsOwnedOnes()
 	{
-		Load(("Money", 1500));
+		Load(("Money", 1000));
 		Enter("Soldier");
-		Assert.Contains("Money: 1500", Run("click Shop"));
+		Assert.Contains("Money: 1000", Run("click Shop"));
 		Assert.Equal(0f, Time.timeScale);
 		Run("click BuyRifle3");
 		Assert.Contains("No Money", Log.ToString());
-		Assert.Equal(1500, GamemodeManager.Instance.CurrentMoney);
+		Assert.Equal(1000, GamemodeManager.Instance.CurrentMoney);
 		string s = Run("click BuyRifle2");
-		Assert.Contains("Money: 500", s);
+		Assert.Contains("Money: 0", s);
 		Assert.Contains("SelectRifle2", s);
 		Assert.DoesNotContain("BuyRifle2", s);
-		Assert.Equal(500, PlayerPrefs.GetInt("Money"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Money", -1));
 		Assert.Equal(1, PlayerPrefs.GetInt("IsRifle1Buy"));
 		Assert.Equal("5", RifleManager.Instance.RifleSprite.spriteName);
 		Run("click CloseShop", "click Aim");
