@@ -3,15 +3,12 @@ using System.Collections.Generic;
 
 public class ResetManager : MonoBehaviour
 {
-	public static ResetManager Instance;
-
 	List<Transform> Objects = new List<Transform>();
 	List<Vector3> Positions = new List<Vector3>();
 	List<Quaternion> Rotations = new List<Quaternion>();
 	List<bool> ActiveStates = new List<bool>();
 
 	void Awake() {
-		Instance = this;
 		foreach (Transform t in GetComponentsInChildren<Transform>(true)) {
 			if (t == transform) {
 				continue;

@@ -239,7 +239,7 @@ namespace UnityEngine
 		public static int frameCount { get; internal set; }
 	}
 
-	public enum KeyCode { None, Escape, UpArrow, DownArrow, LeftArrow, RightArrow, Space }
+	public enum KeyCode { None, Escape, UpArrow, DownArrow, LeftArrow, RightArrow }
 
 	public static class Input
 	{
@@ -260,7 +260,7 @@ namespace UnityEngine
 		public static void Log(object message) { System.Console.WriteLine(message); }
 	}
 
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor }
+	public enum RuntimePlatform { Android }
 
 	public static class Application
 	{
