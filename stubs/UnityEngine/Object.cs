@@ -27,7 +27,7 @@ namespace UnityEngine
 			var map = new Dictionary<Object, Object>();
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			GameObject clone = Engine.Clone(source, null, map);
-			foreach (var pair in map.ToList())
+			foreach (var pair in map)
 				if (pair.Key is Component c && !(c is Transform)) Engine.CopyFields(c, (Component)pair.Value, map);
 			clone.name = source.name + "(Clone)";
 			clone.transform.localPosition = position;
