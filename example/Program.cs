@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
@@ -40,9 +41,7 @@ public static class Program
 		switch (w[0])
 		{
 			case "click":
-				GameObject button = Object.FindObjectsOfType<ButtonHandler>().Select(b => b.gameObject)
-					.Concat(Object.FindObjectsOfType<UIToggle>().Select(t => t.gameObject))
-					.FirstOrDefault(g => g.name == w[1]);
+				GameObject button = Buttons().FirstOrDefault(g => g.name == w[1]);
 				if (button == null) return "no such button";
 				button.SendMessage("OnClick");
 				Engine.RunFrame();
@@ -64,6 +63,12 @@ public static class Program
 		return Engine.QuitRequested ? "The game has quit." : Screen();
 	}
 
+	/// <summary>The visible buttons and toggles.</summary>
+	static IEnumerable<GameObject> Buttons()
+	{
+		return Object.FindObjectsOfType<ButtonHandler>().Select(b => b.gameObject).Concat(Object.FindObjectsOfType<UIToggle>().Select(t => t.gameObject));
+	}
+
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
 	/// <summary>The open screens, visible labels and buttons, and the living enemies.</summary>
@@ -73,8 +78,7 @@ public static class Program
 		text.AppendLine("Screens: " + string.Join(", ", ScreenManager.Instance.ScreenObjects.Where(s => s.activeSelf).Select(s => s.name))
 			+ (AdMob_Manager.Instance.BannerShown ? "  [banner]" : ""));
 		foreach (UILabel label in Object.FindObjectsOfType<UILabel>()) text.AppendLine("  " + label.text);
-		text.AppendLine("Buttons: " + string.Join(" ", Object.FindObjectsOfType<ButtonHandler>().Select(b => b.name)
-			.Concat(Object.FindObjectsOfType<UIToggle>().Select(t => t.name + (t.value ? "[on]" : "[off]")))));
+		text.AppendLine("Buttons: " + string.Join(" ", Buttons().Select(g => g.GetComponent<UIToggle>() == null ? g.name : g.name + (g.GetComponent<UIToggle>().value ? "[on]" : "[off]"))));
 		var enemies = Object.FindObjectsOfType<EnemyHandler>().Where(e => e.CurrentState != EnemyHandler.AIState.Dead).ToList();
 		if (enemies.Count > 0)
 			text.AppendLine("Enemies: " + string.Join(", ", enemies.Select(e => e.name.Replace("(Clone)", "") + " " + e.transform.position + (e.CurrentState == EnemyHandler.AIState.Alerted ? " alerted" : ""))));
