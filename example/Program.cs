@@ -16,6 +16,7 @@ public static class Program
 {
 	public static void Main()
 	{
+		Engine.PrefsFile = System.IO.Path.Combine(System.AppContext.BaseDirectory, "PlayerPrefs.txt");
 		Start();
 		System.Console.WriteLine(Screen());
 		string line;

@@ -31,6 +31,13 @@ namespace UnityEngine
 
 		public static bool QuitRequested { get; internal set; }
 
+		/// <summary>The file PlayerPrefs are kept in between runs; with none, they stay in memory.</summary>
+		public static string PrefsFile
+		{
+			get { return PlayerPrefs.file; }
+			set { PlayerPrefs.Load(value); }
+		}
+
 		/// <summary>Wakes every active component made so far, in the order they were made.</summary>
 		public static void LoadScene()
 		{
@@ -72,6 +79,7 @@ namespace UnityEngine
 			routines.Clear();
 			keys.Clear();
 			PlayerPrefs.prefs.Clear();
+			PlayerPrefs.file = null;
 			loaded = QuitRequested = false;
 			time = 0;
 			Time.timeScale = 1f;
@@ -250,9 +258,27 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		internal static readonly Dictionary<string, int> prefs = new Dictionary<string, int>();
+		internal static string file;
 		public static int GetInt(string key, int defaultValue = 0) { return prefs.TryGetValue(key, out int v) ? v : defaultValue; }
-		public static void SetInt(string key, int value) { prefs[key] = value; }
-		public static void DeleteAll() { prefs.Clear(); }
+		public static void SetInt(string key, int value) { prefs[key] = value; Save(); }
+		public static void DeleteAll() { prefs.Clear(); Save(); }
+
+		internal static void Load(string path)
+		{
+			file = path;
+			prefs.Clear();
+			if (path == null || !System.IO.File.Exists(path)) return;
+			foreach (string line in System.IO.File.ReadAllLines(path))
+			{
+				int space = line.LastIndexOf(' ');
+				if (space > 0) prefs[line.Substring(0, space)] = int.Parse(line.Substring(space + 1));
+			}
+		}
+
+		static void Save()
+		{
+			if (file != null) System.IO.File.WriteAllLines(file, prefs.Select(p => p.Key + " " + p.Value));
+		}
 	}
 
 	public static class Debug
