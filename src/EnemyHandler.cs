@@ -51,7 +51,7 @@ public class EnemyHandler : MonoBehaviour
 		if (RagdollPrefab != null) {
 			Ragdoll = Instantiate(RagdollPrefab, transform.position, transform.rotation) as GameObject;
 		}
-		gameObject.SetActive(false);
+		Destroy(gameObject);
 		PlayerManager.Instance.AIKilled();
 	}
 

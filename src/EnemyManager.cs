@@ -37,10 +37,13 @@ public class EnemyManager : MonoBehaviour
 
 	public void ClearEnemies() {
 		foreach (EnemyHandler e in Enemies) {
+			if (e.Ragdoll != null) Destroy(e.Ragdoll);
+			if (e == null) {
+				continue;
+			}
 			e.ReleaseWarningBar();
 			// Off at once: Destroy waits for the frame's end, and its Update must not take the bar again.
 			e.gameObject.SetActive(false);
-			if (e.Ragdoll != null) Destroy(e.Ragdoll);
 			Destroy(e.gameObject);
 		}
 		Enemies.Clear();

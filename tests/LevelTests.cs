@@ -62,10 +62,10 @@ public class LevelTests : GameTest
 		Assert.Equal(100, PlayerManager.Instance.CurLevelScore);
 		Assert.Equal(150, Game.CurrentMoney);
 		Assert.True(enemies.Skip(1).All(e => e.CurrentState == EnemyHandler.AIState.Alerted));
-		Assert.Single(enemies[0].GetComponentsInChildren<Renderer>(true), r => r.name == "BloodSpray(Clone)" && r.gameObject.activeSelf);
 
 		Shoot(enemies[1].transform.position + new Vector3(0, 0.8f, 0));
 		Assert.Equal(50f, enemies[1].Health);
+		Assert.Single(enemies[1].GetComponentsInChildren<Renderer>(true), r => r.name == "BloodSpray(Clone)" && r.gameObject.activeSelf);
 		Assert.Equal(150, PlayerManager.Instance.CurLevelScore);
 
 		Shoot(new Vector3(0, 0, 20));
