@@ -70,10 +70,9 @@ public class EnemyHandler : MonoBehaviour
 
 		Vector3 Target = new Vector3(Player.x, transform.position.y, Player.z);
 		transform.LookAt(Target);
-		if (Distance > AttackRange) {
-			if (ParentShip == null) {
-				transform.position = Vector3.MoveTowards(transform.position, Target, MoveSpeed * Time.deltaTime);
-			}
+		// Aboard a ship a soldier shoots from the deck wherever it stands.
+		if (ParentShip == null && Distance > AttackRange) {
+			transform.position = Vector3.MoveTowards(transform.position, Target, MoveSpeed * Time.deltaTime);
 			return;
 		}
 		AttackTimer += Time.deltaTime;

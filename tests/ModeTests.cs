@@ -69,6 +69,9 @@ public class ModeTests : GameTest
 			Assert.Equal(1f, Mathf.Abs(e.transform.position.x - ship.position.x), 3);
 			Assert.Equal(1f, e.transform.position.y, 2);
 		});
+		// Alerted soldiers shoot from their decks, far out of their AttackRange.
+		Shoot(Alive()[0].transform.position + Vector3.up * 1.8f);
+		Assert.Contains("Health: 70%", Run("wait 3"));
 		Fight(() => Alive().Length == 0);
 		Assert.Contains("Screens: LevelComplete", Run("wait 2.1"));
 		Assert.Equal(1, PlayerPrefs.GetInt("BeachLevelsUnlocked"));
