@@ -78,8 +78,7 @@ namespace UnityEngine
 			pendingDestroy.Clear();
 			routines.Clear();
 			keys.Clear();
-			PlayerPrefs.prefs.Clear();
-			PlayerPrefs.file = null;
+			PlayerPrefs.Load(null);
 			loaded = QuitRequested = false;
 			time = 0;
 			Time.timeScale = 1f;

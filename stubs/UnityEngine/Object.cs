@@ -102,7 +102,8 @@ namespace UnityEngine
 
 		public T GetComponentInParent<T>() where T : Component
 		{
-			for (Transform t = transform; t != null && activeInHierarchy; t = t.parent)
+			if (!activeInHierarchy) return null;
+			for (Transform t = transform; t != null; t = t.parent)
 			{
 				T c = t.gameObject.GetComponent<T>();
 				if (c != null) return c;
