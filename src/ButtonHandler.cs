@@ -186,7 +186,7 @@ public class ButtonHandler : MonoBehaviour {
 			break;
 		case ButtonAction.BackscreenRate:
 			Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.snipergame");
-			ScreenManager.Instance.SetOverlay(ScreenManager.Screens.PauseScreen, false, false);
+			ScreenManager.Instance.SetOverlay(ScreenManager.Screens.Backscreen, false, false);
 			break;
 		case ButtonAction.Options:
 			ScreenManager.Instance.SetOverlay(ScreenManager.Screens.Options, true, true);

@@ -304,8 +304,8 @@ public class ScreenManager : MonoBehaviour
             yield return null;
         }
 
-        // IsInterstitialWanted still being true means the loop ran out of time.
-        if (IsInterstitialWanted)
+        // Only a ready interstitial is shown; a timeout or a failed load is logged as a failure.
+        if (AdMob_Manager.Instance.IntIsReady)
         {
             if (!InitialIntState)
             {
@@ -334,8 +334,15 @@ public class ScreenManager : MonoBehaviour
 
         yield return new WaitForEndOfFrame(); // Wait before opening the next screen
 
-        // Every level, boss or not, opens its briefing here.
-        SetScreen(Screens.Pregame);
+        // As after a direct map load, a boss level opens its briefing and any other level the game.
+        if (GamemodeManager.Instance.IsBossLevel)
+        {
+            SetScreen(Screens.Pregame);
+        }
+        else
+        {
+            SetScreen(Screens.Ingame);
+        }
     }
 
 

@@ -80,8 +80,8 @@ public class WarningBarManager : MonoBehaviour
             //If 100%, game over!
             if(PercentageComplete >= 1)
             {
-                // Releases one activator. The bar hides only if no others remain.
-                StopWarningBar();
+                // Stops the bar; its activators release it when the failed level clears them.
+                IsBarRunning = false;
 
                 //Set Reason for failing
                 GamemodeManager.Instance.LastMissionFailedReason = "Soldiers invaded the bunker!";

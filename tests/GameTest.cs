@@ -59,11 +59,11 @@ public abstract class GameTest : System.IDisposable
 		return screen;
 	}
 
-	/// <summary>From the main menu through the mode (and level) to the game.</summary>
+	/// <summary>From the main menu through the mode (and a level that is no boss level) to the game.</summary>
 	protected static string Enter(string mode, string level = null)
 	{
 		Run("click Play", "click " + mode);
 		if (level != null) Run("click " + level);
-		return Run("wait 1", "click Start");
+		return Run("wait 1");
 	}
 }

@@ -35,16 +35,11 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void ALevelStartsThroughLoadingAndTheBriefing()
+	public void ALevelStartsThroughLoadingAndTheInterstitialWait()
 	{
 		Load();
-		Run("click Play", "click Soldier");
-		string brief = Run("wait 1");
-		Assert.StartsWith("Screens: Pregame", brief);
-		Assert.Equal(GameCameraManager.Instance.CutscenePoint.position, PlayerManager.Instance.MainCamera.transform.position);
-		Assert.Equal("MissionStartDrum", SetSFX.Instance.SelfSource.clip.name);
-
-		string screen = Run("click Start");
+		Assert.StartsWith("Screens: Loading", Run("click Play", "click Soldier"));
+		string screen = Run("wait 1");
 		Assert.Contains("Health: 100%\n  Targets: 0 / 3\n  Level 1 - Time: 02:00", screen);
 		Assert.Equal(new Vector3(0, 1.5f, 0), PlayerManager.Instance.transform.position);
 		Assert.Equal(new[] { -12f, -4f, 4f }, Alive().Select(e => e.transform.position.x));
@@ -85,7 +80,7 @@ public class LevelTests : GameTest
 		Assert.Contains("Buttons: Level1 Level2 Back", Run("click MainMenu", "click Play", "click Soldier"));
 
 		// Replaying an older level unlocks nothing more.
-		Run("click Level1", "wait 1", "click Start");
+		Run("click Level1", "wait 1");
 		Fight(() => Alive().Length == 0);
 		Run("wait 2");
 		Assert.Equal(1, PlayerPrefs.GetInt("LevelsUnlocked"));
@@ -99,7 +94,7 @@ public class LevelTests : GameTest
 		Fight(() => Alive().Length == 0);
 		Assert.StartsWith("Screens: LevelComplete, AskRate", Run("wait 2"));
 		Assert.Equal(1, PlayerPrefs.GetInt("HasBeenAskedRate"));
-		Run("click RateClose", "click NextLevel", "wait 1", "click Start");
+		Run("click RateClose", "click NextLevel", "wait 1");
 		Fight(() => Alive().Length == 0);
 		Assert.StartsWith("Screens: LevelComplete  [banner]", Run("wait 2"));
 	}
@@ -116,11 +111,10 @@ public class LevelTests : GameTest
 		Run("click NextLevel");
 		Assert.Equal(before + 400, Game.CurrentMoney);
 		Assert.Equal(Game.CurrentMoney, PlayerPrefs.GetInt("Money"));
-		Assert.Contains("Level 2 - Time: 02:00", Run("wait 1", "click Start"));
+		Assert.Contains("Level 2 - Time: 02:00", Run("wait 1"));
 
 		Run("wait 8");
-		Assert.StartsWith("Screens: Pregame", Run("click Retry", "wait 1"));
-		Assert.Contains("Level 2 - Time: 02:00", Run("click Start"));
+		Assert.Contains("Level 2 - Time: 02:00", Run("click Retry", "wait 1"));
 	}
 
 	[Fact]

@@ -55,7 +55,7 @@ public class ModeTests : GameTest
 	{
 		Load(("LevelsUnlocked", 3));
 		Assert.Contains("Buttons: Level1 Back", Run("click Play", "click Beach"));
-		string s = Run("click Level1", "wait 1", "click Start");
+		string s = Run("click Level1", "wait 1");
 		Assert.Contains("Level 1 - Time: 03:00", s);
 		Assert.Contains("Targets: 0 / 4", s);
 		Run("wait 40");
@@ -87,6 +87,8 @@ public class ModeTests : GameTest
 		Fight(() => Alive().Length == 0);
 		// After a completed level the interstitial wait leads to the boss level's briefing.
 		Assert.Contains("Screens: Pregame", Run("wait 2.1", "click NextLevel", "wait 1"));
+		Assert.Equal(GameCameraManager.Instance.CutscenePoint.position, P.MainCamera.transform.position);
+		Assert.Equal("MissionStartDrum", SetSFX.Instance.SelfSource.clip.name);
 		Assert.Contains("Level 2 - Time: 03:08", Run("click Start"));
 		// Back in without an interstitial wanted: only the boss level stops at the briefing.
 		Assert.Contains("Screens: Pregame", Run("click Pause", "click MainMenu", "click Play", "click Beach", "click Level2"));
@@ -176,7 +178,7 @@ public class ModeTests : GameTest
 		Assert.Equal("Screens: MainMenu  [banner]", Run("click No").Split('\n')[0]);
 		Run("key Escape", "click Rate");
 		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.snipergame", Log.ToString());
-		Assert.Equal("The game has quit.", Run("click Yes"));
+		Assert.Equal("The game has quit.", Run("key Escape", "click Yes"));
 	}
 
 	[Fact]
@@ -253,10 +255,7 @@ public class ModeTests : GameTest
 	{
 		Load(("LevelsUnlocked", 1));
 		AudioSource sfx = SetSFX.Instance.SelfSource, scape = SetSoundscapeSFX.Instance.SelfSource;
-		Run("click Play", "click Soldier", "click Level2", "wait 1");
-		Assert.Equal("MissionStartDrum", sfx.clip.name);
-		Assert.Equal(1f, sfx.pitch);
-		Run("click Start", "wait 0.5");
+		Run("click Play", "click Soldier", "click Level2", "wait 1.5");
 		Assert.True(scape.volume < 1f, "fading");
 		Run("wait 1");
 		Assert.Equal("Beep", sfx.clip.name);
@@ -283,7 +282,7 @@ public class ModeTests : GameTest
 		Enter("Soldier");
 		Assert.All(Object.FindObjectsOfType<LevelDataHandler>(), m => Assert.True(m.GetComponent<Renderer>() == null && m.GetComponent<HideMesh>() == null, m.name));
 		Run("wait 1");
-		Assert.Equal(0.3f * Time.time, sky.localEulerAngles.y, 2);
+		Assert.Equal(0.3f * Time.time, sky.localEulerAngles.y, 0.001f);
 		Assert.True(alert.position.y < 4f, "bobs down");
 		Assert.Equal(-1f, alert.forward.z, 3);
 		Run("wait 2");
