@@ -125,7 +125,7 @@ public class PlayerManager : MonoBehaviour
 		GameCameraManager.Instance.SetAimMode(false);
 
 		// The radar is off only for level index 11.
-		RadarManager.Instance.SetRadarState( (GamemodeManager.Instance.CurrentLevel == 11) ? false : true );
+		RadarManager.Instance.SetRadarState(GamemodeManager.Instance.CurrentLevel != 11);
 
 		TutorialManager.Instance.ResetTutorial();
 
@@ -145,7 +145,7 @@ public class PlayerManager : MonoBehaviour
 
 		UpdateHealthDisplay();
 		UpdateLevelDisplay();
-		UpdateAIKileldDisplay();
+		UpdateAIKilledDisplay();
 		
 		DraggableCamera.enabled = true;
 		SetSoundscapeSFX.Instance.UpdateSFXSoundscape();
@@ -173,7 +173,7 @@ public class PlayerManager : MonoBehaviour
 		TotalKilledCurWave++;
 		GamemodeManager.Instance.CurrentMoney += 50;
 		MoneyLabelUpdate();
-		UpdateAIKileldDisplay();
+		UpdateAIKilledDisplay();
 	}
 
 	public void PlayerTakeDamage(float Amount, bool IsFallDamage = false) {
@@ -183,7 +183,7 @@ public class PlayerManager : MonoBehaviour
 		BloodScreenManager.Instance.BloodScreenHit();
 	}
 
-	public void UpdateAIKileldDisplay() {
+	public void UpdateAIKilledDisplay() {
 		
 		switch (GamemodeManager.Instance.CurrentMode) {
 		case GamemodeManager.Modes.Soldier:
@@ -221,8 +221,8 @@ public class PlayerManager : MonoBehaviour
 
 	public void UpdateLevelDisplay() {
 
-		string s2 = "0";
-		string s3 = "0";
+		string SecondsText = "0";
+		string MinutesText = "0";
 		
 		switch (GamemodeManager.Instance.CurrentMode) {
 		case GamemodeManager.Modes.Beach:
@@ -232,17 +232,17 @@ public class PlayerManager : MonoBehaviour
 			int PlayTimeInSeconds2 = Mathf.CeilToInt(180 + 200*(GamemodeManager.Instance.CurrentLevel/25f) - TotalTimeInLevel) % 60;
 			int PlayTimeInMinutes2 = Mathf.FloorToInt(Mathf.CeilToInt(180 + 200*(GamemodeManager.Instance.CurrentLevel/25f) - TotalTimeInLevel)/60);
 		
-			s2 = (PlayTimeInSeconds2 > 0) ? PlayTimeInSeconds2.ToString() : "00";
-			s3 = (PlayTimeInMinutes2 > 0) ? PlayTimeInMinutes2.ToString() : "00";
+			SecondsText = (PlayTimeInSeconds2 > 0) ? PlayTimeInSeconds2.ToString() : "00";
+			MinutesText = (PlayTimeInMinutes2 > 0) ? PlayTimeInMinutes2.ToString() : "00";
 			
-			if (s2.Length == 1) {
-				s2 = "0" + s2;
+			if (SecondsText.Length == 1) {
+				SecondsText = "0" + SecondsText;
 			}
-			if (s3.Length == 1) {
-				s3 = "0" + s3;
+			if (MinutesText.Length == 1) {
+				MinutesText = "0" + MinutesText;
 			}
 			
-			LevelNumberDisplay.text = "Level " + (GamemodeManager.Instance.CurrentLevel + 1).ToString() + " - Time: " + s3 + ":" + s2;
+			LevelNumberDisplay.text = "Level " + (GamemodeManager.Instance.CurrentLevel + 1).ToString() + " - Time: " + MinutesText + ":" + SecondsText;
 
 			// Failing on time is skipped once the level is marked completed, so a win that is
 			// still waiting out its 2s delay cannot turn into a failure.
@@ -259,17 +259,17 @@ public class PlayerManager : MonoBehaviour
 			int PlayTimeInSeconds = Mathf.CeilToInt(120 - TotalTimeInLevel) % 60;
 			int PlayTimeInMinutes = Mathf.FloorToInt(Mathf.CeilToInt(120 - TotalTimeInLevel)/60);
 			
-			s2 = (PlayTimeInSeconds > 0) ? PlayTimeInSeconds.ToString() : "00";
-			s3 = (PlayTimeInMinutes > 0) ? PlayTimeInMinutes.ToString() : "00";
+			SecondsText = (PlayTimeInSeconds > 0) ? PlayTimeInSeconds.ToString() : "00";
+			MinutesText = (PlayTimeInMinutes > 0) ? PlayTimeInMinutes.ToString() : "00";
 			
-			if (s2.Length == 1) {
-				s2 = "0" + s2;
+			if (SecondsText.Length == 1) {
+				SecondsText = "0" + SecondsText;
 			}
-			if (s3.Length == 1) {
-				s3 = "0" + s3;
+			if (MinutesText.Length == 1) {
+				MinutesText = "0" + MinutesText;
 			}
 
-			LevelNumberDisplay.text = "Level " + (GamemodeManager.Instance.CurrentLevel + 1).ToString() + " - Time: " + s3 + ":" + s2;
+			LevelNumberDisplay.text = "Level " + (GamemodeManager.Instance.CurrentLevel + 1).ToString() + " - Time: " + MinutesText + ":" + SecondsText;
 
 			if (120 - TotalTimeInLevel < 0 && !LevelMarkedAsCompleted) {
 				GamemodeManager.Instance.LastMissionFailedReason = "You ran out of time!";
@@ -279,17 +279,17 @@ public class PlayerManager : MonoBehaviour
 
 			break;
 		case GamemodeManager.Modes.Zombie:
-			s2 = (Mathf.CeilToInt(TotalTimeInLevel) % 60).ToString();
-			s3 = (Mathf.FloorToInt(Mathf.CeilToInt(TotalTimeInLevel)/60)).ToString();
+			SecondsText = (Mathf.CeilToInt(TotalTimeInLevel) % 60).ToString();
+			MinutesText = (Mathf.FloorToInt(Mathf.CeilToInt(TotalTimeInLevel)/60)).ToString();
 			
-			if (s2.Length == 1) {
-				s2 = "0" + s2;
+			if (SecondsText.Length == 1) {
+				SecondsText = "0" + SecondsText;
 			}
-			if (s3.Length == 1) {
-				s3 = "0" + s3;
+			if (MinutesText.Length == 1) {
+				MinutesText = "0" + MinutesText;
 			}
 
-			LevelNumberDisplay.text = "Wave " + CurZombieWave + " - Time: " + s3 + ":" + s2;
+			LevelNumberDisplay.text = "Wave " + CurZombieWave + " - Time: " + MinutesText + ":" + SecondsText;
 			break;
 		
 		}
@@ -447,7 +447,7 @@ public class PlayerManager : MonoBehaviour
 						var TempAI = Instantiate(AIPrefab[ChosenIndex],LDH.transform.position, LDH.transform.rotation) as GameObject;
 						if (LDH.ParentShipID >= 0) {
 							if (ActiveShips.Count > LDH.ParentShipID) {
-								TempAI.transform.parent = ((ActiveShips[LDH.ParentShipID]).transform);
+								TempAI.transform.parent = ActiveShips[LDH.ParentShipID].transform;
 								EnemyManager.Instance.SpawnEnemies(TempAI, ActiveShips[LDH.ParentShipID]);
 							}
 							else {

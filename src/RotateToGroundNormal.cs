@@ -22,7 +22,7 @@ public class RotateToGroundNormal : MonoBehaviour
         RaycastHit GroundHit = new RaycastHit (); // This holds all of the ground raycast data.
 
         // Perform a downwards raycast that ignores non-important tags (ie. everything except "ShipBody" tag)
-        if (Physics.SphereCast (CurPosition + Vector3.up * 10f, 0.2f, -Vector3.up, out GroundHit, 50f, (int) RaycastHitLayers))
+        if (Physics.SphereCast (CurPosition + Vector3.up * 10f, 0.2f, -Vector3.up, out GroundHit, 50f, RaycastHitLayers))
         {
             if (GroundHit.collider.CompareTag ("ShipBody"))
             {
