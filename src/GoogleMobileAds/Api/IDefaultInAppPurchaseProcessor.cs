@@ -3,7 +3,7 @@ namespace GoogleMobileAds.Api
     /// <summary> This interface allows the application to verify whether a purchase is legitimate and
     /// is intended to be on the device it's running on. It is not to be confused with DFP in-app
     /// purchase creatives, for which you grant DFP access to a web server. It is intended to help
-    /// the bot-developer combat fraud and ensure that the purchase you receive is valid, reducing
+    /// the app developer combat fraud and ensure that the purchase you receive is valid, reducing
     /// his or her risk for purchase. </summary>
     public interface IDefaultInAppPurchaseProcessor
     {
@@ -20,7 +20,7 @@ namespace GoogleMobileAds.Api
         /// <returns> True if purchase is valid. </returns>
         bool IsValidPurchase(string sku);
 
-        /// <summary>Android only. The bot developer should override and expose the public key for
+        /// <summary>Android only. The app developer should override and expose the public key for
         /// his or her app in order to verify purchase signatures.</summary>
         string AndroidPublicKey { get; }
     }
