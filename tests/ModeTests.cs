@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Linq;
 using Xunit;
 
-/// <summary>Jobs 11 to 22 of JOBS.md: the modes, aiming, shop, overlays, links, moves, sound and scene pieces.</summary>
+/// <summary>The modes, aiming, shop, overlays, links, moves, sound and scene pieces.</summary>
 public class ModeTests : GameTest
 {
 	static PlayerManager P { get { return PlayerManager.Instance; } }
